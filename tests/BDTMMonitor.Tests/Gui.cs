@@ -22,12 +22,7 @@ namespace org.fentetix.cmcf.bdtm.tests
 		//in its options file (-1: no automatic refresh)
 		public static BDTMMonitorForm openForm(int updateRate)
 		{
-			string optionsFile = Path.Combine(Folder, "monitorOptions.xml");
-			File.Delete(optionsFile);
-			MonitorOptions options = new MonitorOptions(optionsFile);
-			options.UpdateRate = updateRate;
-			options.save();
-
+			saveOptions(updateRate);
 			BDTMMonitorForm form = new BDTMMonitorForm();
 			typeof(BDTMMonitorForm).GetField("myMainForm", ANY).SetValue(null, form);
 			form.Show();
@@ -35,10 +30,23 @@ namespace org.fentetix.cmcf.bdtm.tests
 			return form;
 		}
 
+		public static string saveOptions(int updateRate)
+		{
+			string optionsFile = Path.Combine(Folder, "monitorOptions.xml");
+			File.Delete(optionsFile);
+			MonitorOptions options = new MonitorOptions(optionsFile);
+			options.UpdateRate = updateRate;
+			options.save();
+			return optionsFile;
+		}
+
+		//closes the form; its update timer is stopped too, as the
+		//program's end would (forms here share one process)
 		public static void close(Form form)
 		{
 			form.Close();
-			Application.DoEvents();
+			get<System.Timers.Timer>(form, "myUpdateTimer").Stop();
+			waitFor(() => !get<bool>(form, "myUpdateStarted"), "the last update");
 		}
 
 		public static T get<T>(object target, string name)
@@ -115,6 +123,7 @@ namespace org.fentetix.cmcf.bdtm.tests
 		//starts the BDTM service stand-in downloading the files at the given rate
 		public static Process startService(int bytesPerSecond, string downloadFolder, params string[] urls)
 		{
+			Directory.CreateDirectory(downloadFolder);
 			ProcessStartInfo info = new ProcessStartInfo("mono", "BDTMService.exe " + bytesPerSecond + " \"" + downloadFolder + "\" " + string.Join(" ", urls));
 			info.WorkingDirectory = Folder;
 			info.UseShellExecute = false;
