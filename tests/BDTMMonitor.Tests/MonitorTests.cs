@@ -11,9 +11,17 @@ using Xunit;
 namespace org.fentetix.cmcf.bdtm.tests
 {
 	//the BDTM tab and the window itself
-	public class MonitorTests
+	public class MonitorTests : IDisposable
 	{
 		private readonly string myDir = Path.Combine(Path.GetTempPath(), "bdtm-" + Guid.NewGuid());
+
+		public void Dispose()
+		{
+			if(Directory.Exists(myDir))
+			{
+				Directory.Delete(myDir, true);
+			}
+		}
 
 		private static DownloadingControl downloadOf(BDTMMonitorForm form, string url)
 		{
@@ -65,7 +73,7 @@ namespace org.fentetix.cmcf.bdtm.tests
 		{
 			string a = Gui.makeFile(myDir, "a.bin", 400000);
 			string b = Gui.makeFile(myDir, "b.bin", 100000);
-			Process service = Gui.startService(200000, Path.Combine(myDir, "out"), a, b);
+			Process service = Gui.startService(100000, Path.Combine(myDir, "out"), a, b);
 			BDTMMonitorForm form = Gui.openForm(200);
 			try
 			{
