@@ -14,6 +14,8 @@ namespace org.fentetix.cmcf.bdtm.tests
 	public class MonitorTests : IDisposable
 	{
 		private readonly string myDir = Path.Combine(Path.GetTempPath(), "bdtm-" + Guid.NewGuid());
+		private string myUrlA;
+		private string myUrlB;
 
 		public void Dispose()
 		{
@@ -33,6 +35,14 @@ namespace org.fentetix.cmcf.bdtm.tests
 				}
 			}
 			return null;
+		}
+
+		//two downloads too slow to end during a test: a.bin asked for twice, b.bin once
+		private Process startSlowDownloads()
+		{
+			myUrlA = Gui.makeFile(myDir, "a.bin", 1000000);
+			myUrlB = Gui.makeFile(myDir, "b.bin", 1000000);
+			return Gui.startService(20000, Path.Combine(myDir, "out"), myUrlA, myUrlA, myUrlB);
 		}
 
 		private static int downloadCount(BDTMMonitorForm form)
@@ -150,14 +160,12 @@ namespace org.fentetix.cmcf.bdtm.tests
 		[Fact]
 		public void cancelSelectedCancelsTheSelectedRequestsOfTheSelectedDownload()
 		{
-			string a = Gui.makeFile(myDir, "a.bin", 1000000);
-			string b = Gui.makeFile(myDir, "b.bin", 1000000);
-			Process service = Gui.startService(20000, Path.Combine(myDir, "out"), a, a, b);
+			Process service = startSlowDownloads();
 			BDTMMonitorForm form = Gui.openForm(200);
 			try
 			{
 				Gui.waitFor(() => downloadCount(form) == 2, "both downloads");
-				DownloadingControl download = downloadOf(form, a);
+				DownloadingControl download = downloadOf(form, myUrlA);
 				ListBox requests = Gui.get<ListBox>(download, "mylstRequests");
 				Assert.Equal(2, requests.Items.Count);
 
@@ -175,8 +183,8 @@ namespace org.fentetix.cmcf.bdtm.tests
 				//none selected: all of its requests, and the download goes
 				requests.SelectedIndex = -1;
 				Gui.click(form, "mymnuCancelSelected");
-				Gui.waitFor(() => downloadOf(form, a) == null, "the download to go");
-				Assert.NotNull(downloadOf(form, b));
+				Gui.waitFor(() => downloadOf(form, myUrlA) == null, "the download to go");
+				Assert.NotNull(downloadOf(form, myUrlB));
 				Assert.False(Gui.get<MenuItem>(form, "mymnuCancelSelected").Enabled);
 			}
 			finally
@@ -189,9 +197,7 @@ namespace org.fentetix.cmcf.bdtm.tests
 		[Fact]
 		public void cancelAllCancelsEveryRequest()
 		{
-			string a = Gui.makeFile(myDir, "a.bin", 1000000);
-			string b = Gui.makeFile(myDir, "b.bin", 1000000);
-			Process service = Gui.startService(20000, Path.Combine(myDir, "out"), a, a, b);
+			Process service = startSlowDownloads();
 			BDTMMonitorForm form = Gui.openForm(200);
 			try
 			{
