@@ -3,7 +3,6 @@
 // one job at a time at a paced rate, and answers BDTMRemotingInterface on this
 // machine.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Reflection;
