@@ -58,6 +58,13 @@ namespace org.fentetix.cmcf.bdtm.tests
 				Assert.Equal(30000, configFile().GetConfiguration("Mine").TimeoutIntervalInMS);
 				timeout.Text = "1500";
 
+				//opening the Information tab keeps the unsaved profiles
+				TabControl tabs = Gui.get<TabControl>(form, "mytabControl");
+				tabs.SelectedTab = Gui.get<TabPage>(form, "mytabSnapshot");
+				Assert.True(Gui.get<bool>(form, "myHaveLoadedInstalledFiles"));
+				tabs.SelectedTab = Gui.get<TabPage>(form, "mytabProfiles");
+				Assert.True(configFile().Contains("Mine"));
+
 				Gui.click(form, "mybtnMakeSelected");
 				Assert.Equal(new string[] { "Production (built-in)", "Staging (built-in)", "Mine*" }, profileNames(profiles));
 
@@ -65,6 +72,20 @@ namespace org.fentetix.cmcf.bdtm.tests
 				Gui.click(form, "mybtnCreateNewProfile");
 				Gui.click(form, "mybtnDeleteProfile");
 				Assert.Equal(3, profiles.Items.Count);
+
+				//a save that fails is told to the user
+				File.Delete(profilesFile);
+				Directory.CreateDirectory(profilesFile);
+				string told = null;
+				Gui.onDialog(box =>
+				{
+					told = box.Text;
+					Gui.press(box, "OK");
+				});
+				Gui.click(form, "mybtnSaveProfiles");
+				Directory.Delete(profilesFile);
+				Assert.Equal("Could Not Save Profiles", told);
+
 				Gui.click(form, "mybtnSaveProfiles");
 
 				//reloading reads what was saved

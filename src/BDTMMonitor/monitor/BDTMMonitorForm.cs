@@ -1111,9 +1111,8 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		{
 			try
 			{
-				//Kill the AUM if we have one so we can get a new one that knows about any updates.
-        		myAUMManager = new AUM();
-				myDiagnosticDump = DiagnosticFactory.generateDump( myAUMManager, this );
+				//Get a new AUM that knows about any updates; ours keeps the profiles being edited.
+				myDiagnosticDump = DiagnosticFactory.generateDump( new AUM(), this );
 				mylblVersion.Text = myDiagnosticDump.InstalledManifest.Version.ToString();
 				mylblBootstrapVersion.Text = myDiagnosticDump.BootstrapManifest.Version.ToString();
 				populateInstalledFilesView();
@@ -1172,11 +1171,14 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		
 		private void update()
 		{
-			if( myUpdateStarted )
+			lock( this )
 			{
-				return;
+				if( myUpdateStarted )
+				{
+					return;
+				}
+				myUpdateStarted = true;
 			}
-			myUpdateStarted = true;
 			
 			try
 			{
@@ -1375,6 +1377,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 			catch( Exception ex )
 			{
 				myLog.Debug( "Update on timer elapsed failed.", ex );
+				myUpdateTimer.Start();
 			}
 			
 		}
@@ -2009,7 +2012,8 @@ namespace org.fentetix.cmcf.bdtm.monitor
 			}
 			catch( Exception ex )
 			{
-				myLog.Debug( "Exception on saving config file.", ex );
+				myLog.Error( "Exception on saving config file.", ex );
+				MessageBox.Show( "Failed to save the profiles" + Environment.NewLine + ex.Message, "Could Not Save Profiles" );
 			}
 		}
 		
