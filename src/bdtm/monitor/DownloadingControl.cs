@@ -713,7 +713,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 			
 				//calculate time left at current speed							
 				StringBuilder s = new StringBuilder();
-				if(currentSpeed != 0)
+				if((currentSpeed != 0) && (this.myJob.BytesTotal >= 0))
 				{									
 					double interval = (this.myJob.BytesTotal - this.myJob.BytesTransferred) / 
 						(currentSpeed);        

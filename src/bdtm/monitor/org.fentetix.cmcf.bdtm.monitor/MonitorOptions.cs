@@ -41,6 +41,9 @@ namespace org.fentetix.cmcf.bdtm.monitor
 				//set in this object by simply finding it in our version
 				t.GetProperty(p.Name).SetValue(this,v,null);
 			}
+
+			//the column widths are a list of our own, not the original's
+			ColumnWidths = new ArrayList(initialOptions.ColumnWidths);
 		}
 
 		//load from file
