@@ -1408,7 +1408,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		private void setOptions()
 		{
 			// get our update rate
-			if( myOptions.UpdateRate != -1 )
+			if( myOptions.UpdateRate != MonitorOptions.UNDEFINED_OPTIONS_VALUE )
 			{
 				myUpdateTimer.Interval = myOptions.UpdateRate;
 				myUpdateTimer.Start();
@@ -1453,11 +1453,11 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		{
 			try
 			{
-				if( myOptions.LocationX != -1 && myOptions.LocationY != -1 )
+				if( myOptions.LocationX != MonitorOptions.UNDEFINED_OPTIONS_VALUE && myOptions.LocationY != MonitorOptions.UNDEFINED_OPTIONS_VALUE )
 				{
 					Location = new Point( myOptions.LocationX, myOptions.LocationY );
 				}
-				if ( myOptions.SizeX != -1 && myOptions.SizeY != -1 )
+				if ( myOptions.SizeX != MonitorOptions.UNDEFINED_OPTIONS_VALUE && myOptions.SizeY != MonitorOptions.UNDEFINED_OPTIONS_VALUE )
 				{
 					Size = new Size ( myOptions.SizeX, myOptions.SizeY );
 				}
