@@ -1320,21 +1320,21 @@ namespace org.fentetix.cmcf.bdtm.monitor
 					{
 						disappearedControls.Add( key, myControlList[ key ] );
 					}
-					foreach( BDTMDownloadJob list in myJobList )
+					foreach( BDTMDownloadJob job in myJobList )
 					{
-						DownloadingControl control = ( DownloadingControl ) myControlList[ list.BITSJobID ];
+						DownloadingControl control = ( DownloadingControl ) myControlList[ job.BITSJobID ];
 						if( control == null )
 						{
-							DownloadingControl downloadControl = new DownloadingControl( list );
+							DownloadingControl downloadControl = new DownloadingControl( job );
 							myctlDownloads.Add( downloadControl );
-							myControlList.Add( list.BITSJobID, downloadControl );
+							myControlList.Add( job.BITSJobID, downloadControl );
 						}
 						else
 						{
-							disappearedControls.Remove( list.BITSJobID );
-							if( list.Requests.Count > 0 )
+							disappearedControls.Remove( job.BITSJobID );
+							if( job.Requests.Count > 0 )
 							{
-								control.setCurrentState( list );
+								control.setCurrentState( job );
 							}
 						}
 					}

@@ -78,14 +78,14 @@ namespace org.fentetix.cmcf.bdtm.monitor
 			else
 			{
 				//calculate amount per item
-				double temp = (double)myProgressBar.Width / 
+				double valuePerByte = (double)myProgressBar.Width / 
 					(double)bytesTotal;
 
 				//setup progress bar to handle what it can
 				myProgressBar.Minimum = 0;
 				myProgressBar.Maximum = myProgressBar.Width;
 				myProgressBar.Value = (int)(bytesTransferred * 
-					temp);
+					valuePerByte);
 			}
 		}
 		
