@@ -1270,7 +1270,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 					{
 						myConnected = false;
 						myLog.Error( "Could not talk to BDTM on update attempt." );
-						myLog.Debug( ( ex.GetType().Name + ": " + ex.Message ) );
+						myLog.Debug( ex.GetType().Name + ": " + ex.Message );
 						DialogResult dr = DialogResult.Retry;
 						if( myMainForm != null )
 						{
@@ -1399,7 +1399,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 				}
 				catch( Exception ex )
 				{
-					myLog.Error( ( ex.GetType().Name + ": " + ex.Message ) );
+					myLog.Error( ex.GetType().Name + ": " + ex.Message );
 					MessageBox.Show( "Failed to create " + myOptions.getFileName() + Environment.NewLine + ex.Message, "Could Not Write Options File" );
 				}
 			}
@@ -1571,7 +1571,6 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		
 		private void mymnuCancelSelected_Click( object sender, EventArgs e )
 		{
-			StringBuilder sb = new StringBuilder();
 			lock( myctlDownloads )
 			{
 				try
@@ -1692,7 +1691,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 							mytxtBSVersionURL.Text = cpc.UrlConfig.BootstrapVersionURL;
 							mytxtMaintenancePage.Text = cpc.UrlConfig.MaintenancePage;
 							mytxtTimeout.Text = cpc.UrlConfig.TimeoutIntervalInMS.ToString();
-							myCheckOverrideProxy.Checked = Convert.ToBoolean(cpc.UrlConfig.OverrideProxy);
+							myCheckOverrideProxy.Checked = cpc.UrlConfig.OverrideProxy;
 							bool readOnly = cpc.ReadOnly;
 							mytxtProfileName.ReadOnly = readOnly;
 							mytxtMetaManifestURL.ReadOnly = readOnly;

@@ -59,7 +59,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		private double myLastCurrentSpeed = 0.0;
 		private const int BOX_NUM_INTERVALS = 10;
 		private const int BOX_INTERVAL_LENGTH = 1000000;
-		private Boxes mySpeedMonitor = new Boxes((uint)BOX_NUM_INTERVALS, (uint)BOX_INTERVAL_LENGTH);
+		private Boxes mySpeedMonitor = new Boxes(BOX_NUM_INTERVALS, BOX_INTERVAL_LENGTH);
 		private const double AVERAGE_SPEED_ACCEPTABLITY = 0.25; //accept average speed if less then this fraction
 
 		/// <summary> 
@@ -668,7 +668,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 
 			if (this.myJob.BytesTransferred == this.myJob.BytesTotal)
 			{
-				this.mylblTimeLeft.Text = "Done (" + StringFormatting.formatSize((double)myJob.BytesTotal) + ")";
+				this.mylblTimeLeft.Text = "Done (" + StringFormatting.formatSize(myJob.BytesTotal) + ")";
 			}
 			else
 			{
@@ -680,8 +680,8 @@ namespace org.fentetix.cmcf.bdtm.monitor
 				//get average speed
 				if((this.myJob.BytesTransferred - this.myDownloadStartPosition) != 0)
 				{
-					averageSpeed = ((double)(this.myJob.BytesTransferred - myDownloadStartPosition) * Constants.MILISECONDS_PER_SECOND) / 
-						((double)((DateTime.Now - this.myDownloadStartTime).TotalMilliseconds));									
+					averageSpeed = ((this.myJob.BytesTransferred - myDownloadStartPosition) * Constants.MILISECONDS_PER_SECOND) / 
+						(DateTime.Now - this.myDownloadStartTime).TotalMilliseconds;									
 				}
 				
 				//find and set current speed
@@ -728,8 +728,8 @@ namespace org.fentetix.cmcf.bdtm.monitor
 				//we can add actual MB
 				if(this.myJob.BytesTotal >= 0)
 				{
-					s.Append(" (" + StringFormatting.formatSize((double)this.myJob.BytesTransferred) + " of " + 
-						StringFormatting.formatSize((double)this.myJob.BytesTotal) + ")");
+					s.Append(" (" + StringFormatting.formatSize(this.myJob.BytesTransferred) + " of " + 
+						StringFormatting.formatSize(this.myJob.BytesTotal) + ")");
 				}
 
 				this.mylblTimeLeft.Text = s.ToString();			

@@ -25,7 +25,7 @@ namespace org.fentetix.cmcf.bdtm.monitor
 		}
 
 		//copy constructor
-		public MonitorOptions(MonitorOptions initialOptions):base((ConfigurationFile)initialOptions)
+		public MonitorOptions(MonitorOptions initialOptions):base(initialOptions)
 		{
 			//get type information
 			Type t = initialOptions.GetType();
